@@ -1,0 +1,94 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+ 
+ 
+[Serializable]
+ 
+public class RaceManager : MonoBehaviour
+{
+	public bool finish;
+	public bool dodaj = true;
+	public GameObject finishMenu;
+	public GameObject[] checkPoint;
+	public GameObject currentCheckPoint;
+	public float timer;
+	public int intCheckPoint;
+	public int maxCheckPoint;
+	public int score;
+	public int intLap;
+	public int maxLap;
+	public int i = 0;
+	public Text lapTxt;
+	public Text BestTxt;
+	public Text timerTxt_update;
+	public Text timerTxt;
+	public Text scoreTxt;
+	public Manager manager;
+
+	/// <summary>
+	/// Needs at least one checkpoint; the first one to reach is index 0.
+	/// </summary>
+	public virtual void Start()
+	{
+		manager = (Manager) GameObject.Find("Manager").GetComponent(typeof(Manager));
+		finishMenu.SetActive(false);
+		currentCheckPoint = checkPoint[i];
+	}
+
+	public virtual void Update()
+	{
+		lapTxt.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Lap ", intLap), " / "), maxLap);
+		BestTxt.text = RuntimeServices.op_Addition("Best: ", manager.bestTime_1);
+		timerTxt_update.text = RuntimeServices.op_Addition(string.Empty, timer);
+		// Finish restarts every frame after the last lap; dodaj keeps the score from being added
+		// more than once.
+		if (intLap >= maxLap)
+			StartCoroutine(Finish());
+		else
+			timer += Time.deltaTime;
+	}
+
+	/// <summary>
+	/// Checkpoints are passed in array order and wrap to 0, so every lap needs the same sequence.
+	/// </summary>
+	public virtual void ChangeCheckPoint()
+	{
+		if (i < checkPoint.Length - 1)
+			i++;
+		else
+			i = 0;
+		currentCheckPoint = checkPoint[i];
+	}
+
+	public virtual IEnumerator Finish()
+	{
+		yield return new WaitForSeconds(2);
+		finish = true;
+		// A time above the stored best is saved as the new best time and scores 3500; an equal or
+		// lower time scores 1500.
+		if (!(timer <= manager.bestTime_1))
+		{
+			PlayerPrefs.SetFloat("BestTime", timer);
+			score = 3500;
+		}
+		else
+			score = 1500;
+		if (dodaj)
+			manager.score = manager.score + score;
+		dodaj = false;
+		timerTxt.text = RuntimeServices.op_Addition("Time: ", timer);
+		scoreTxt.text = RuntimeServices.op_Addition("Score: ", score);
+		finishMenu.SetActive(true);
+	}
+	public RaceManager() {}
+	static RaceManager()
+	{
+	}
+}
