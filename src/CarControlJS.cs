@@ -42,7 +42,7 @@ public class CarControlJS : MonoBehaviour
 	public int thingsDestroyed;
 	public int challengeCollect;
 	public GameObject explosion;
-	public MobileControls mobileControls;
+	public SM mobileControls;
 	private PoliceManager policeManager;
 	private RaceManager raceManager;
 	public Health carHealth;
@@ -61,7 +61,7 @@ public class CarControlJS : MonoBehaviour
 		speedLevel = PlayerPrefs.GetInt("SpeedLevel");
 		accelerationLevel = PlayerPrefs.GetInt("AccelerationLevel");
 		controlLevel = PlayerPrefs.GetInt("ControlLevel");
-		mobileControls = (MobileControls) GameObject.Find("sm").GetComponent(typeof(MobileControls));
+		mobileControls = (SM) GameObject.Find("sm").GetComponent(typeof(SM));
 		GetComponent<Rigidbody>().centerOfMass = centerOfGravity;
 	}
 	

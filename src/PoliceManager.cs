@@ -67,7 +67,7 @@ public class PoliceManager : MonoBehaviour
 		timerTxt.text = RuntimeServices.op_Addition(string.Empty, timer);
 		scoreTxt.text = RuntimeServices.op_Addition("Score ", score);
 		InfoTextUpdate();
-		ChDT = car.ChDT;
+		ChDT = car.thingsDestroyed;
 		challengeCollect = car.challengeCollect;
 		// Each destroyed thing counts as 350; 15 things give 5250, enough for the 5000 target on
 		// sc1.
