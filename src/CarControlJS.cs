@@ -79,6 +79,7 @@ public class CarControlJS : MonoBehaviour
 	
 	public virtual void Update()
 	{
+		EngineSound();
 	}
 	
 	/// <summary>

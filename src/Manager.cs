@@ -38,12 +38,12 @@ public class Manager : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// A missing key reads as 0, so a fresh install starts at challenge 0 with a best time of
-		// 0.
+		// A missing key reads as 0, so a fresh install starts at challenge 0; the best time to beat
+		// starts at 60.
 		numberOfChallenge = PlayerPrefs.GetInt("NumberOfChallenge");
 		numberOfChallenge_Map2 = PlayerPrefs.GetInt("NumberOfChallenge_Map2");
 		score = PlayerPrefs.GetInt("Score");
-		bestTime_1 = PlayerPrefs.GetFloat("BestTime");
+		bestTime_1 = PlayerPrefs.GetFloat("BestTime", 60);
 	}
 		
 	/// <summary>

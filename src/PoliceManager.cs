@@ -57,7 +57,7 @@ public class PoliceManager : MonoBehaviour
 		// Score is hundredths of elapsed seconds; 12.34 s gives 1234.
 		score = (int) (timer * 100);
 		// While finished or complete, this starts a new MenuFinish coroutine every frame. The
-		// dodaj flag keeps the score from being added more than once.
+		// dodaj flag lets only the first show the menu and add the score, so Continue can hide it.
 		if (finish || complet)
 			StartCoroutine(MenuFinish());
 		else
@@ -81,6 +81,8 @@ public class PoliceManager : MonoBehaviour
 	public virtual IEnumerator MenuFinish()
 	{
 		yield return new WaitForSeconds(3);
+		if (!dodaj)
+			yield break;
 		menu.SetActive(true);
 		if (dodaj)
 			manager.score = manager.score + score;

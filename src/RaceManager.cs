@@ -70,10 +70,13 @@ public class RaceManager : MonoBehaviour
 	public virtual IEnumerator Finish()
 	{
 		yield return new WaitForSeconds(2);
+		// Only the first run judges the time; a later one would meet the best that it just saved.
+		if (!dodaj)
+			yield break;
 		finish = true;
-		// A time above the stored best is saved as the new best time and scores 3500; an equal or
-		// lower time scores 1500.
-		if (!(timer <= manager.bestTime_1))
+		// A time below the stored best is saved as the new best time and scores 3500; an equal or
+		// higher time scores 1500.
+		if (timer < manager.bestTime_1)
 		{
 			PlayerPrefs.SetFloat("BestTime", timer);
 			score = 3500;
@@ -83,6 +86,7 @@ public class RaceManager : MonoBehaviour
 		if (dodaj)
 			manager.score = manager.score + score;
 		dodaj = false;
+		PlayerPrefs.SetInt("Score", manager.score);
 		timerTxt.text = RuntimeServices.op_Addition("Time: ", timer);
 		scoreTxt.text = RuntimeServices.op_Addition("Score: ", score);
 		finishMenu.SetActive(true);
