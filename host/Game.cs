@@ -54,6 +54,7 @@ public static class Game
 				Input.keys.Add(what);
 				Step();
 				Input.keys.Remove(what);
+				Input.EndFrame();
 				break;
 			case "axis":
 				Input.axes[what] = float.Parse(words[2]);

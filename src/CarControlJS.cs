@@ -176,14 +176,14 @@ public class CarControlJS : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Picks the first GearRatio entry above currentSpeed, so entries must ascend. Pitch is the
-	/// fraction through that band plus 0.8: with {20, 40, 60} at 30 mph, gear 1 gives 0.5 + 0.8 =
-	/// 1.3.
+	/// Picks the first GearRatio entry above currentSpeed, or the last one, so entries must ascend.
+	/// Pitch is the fraction through that band plus 0.8: with {20, 40, 60} at 30 mph, gear 1 gives
+	/// 0.5 + 0.8 = 1.3.
 	/// </summary>
 	public virtual void EngineSound()
 	{
 		int i = 0;
-		for( ; i < GearRatio.Length; i++ )
+		for( ; i < GearRatio.Length - 1; i++ )
 			if( ! ( GearRatio[ i ] <= currentSpeed ) )
 				break;
 

@@ -38,7 +38,7 @@ public class CarPolice : MonoBehaviour
 
 		if( ! policeManager.finish && ! explode )
 			navigate();
-		else
+		else if( agent.enabled )
 			agent.Stop();
 
 		Timer();
@@ -78,7 +78,8 @@ public class CarPolice : MonoBehaviour
 	{
 		if( collision.gameObject.tag == "Police" )
 		{
-			explosion.SetActive(true);
+			if( explosion )
+				explosion.SetActive(true);
 			explode = true;
 			agent.enabled = false;
 			yield return new WaitForSeconds((float)3);
@@ -86,7 +87,8 @@ public class CarPolice : MonoBehaviour
 		}
 		else if( collision.gameObject.tag == "Player" )
 		{
-			explosion.SetActive(true);
+			if( explosion )
+				explosion.SetActive(true);
 			explode = true;
 			agent.enabled = false;
 			

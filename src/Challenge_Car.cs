@@ -79,11 +79,11 @@ public class Challenge_Car : MonoBehaviour
 		}
 		
 		// Escape closes the tuning panel when it is open and otherwise returns to Menu.
-		if( Input.GetKey("escape") && ! Tuning.activeSelf )
+		if( Input.GetKeyDown("escape") && ! Tuning.activeSelf )
 			Application.LoadLevel("Menu");
 		else
 		{
-			if( Input.GetKey("escape") && Tuning.activeSelf )
+			if( Input.GetKeyDown("escape") && Tuning.activeSelf )
 				Tuning.SetActive(false);
 		}
 

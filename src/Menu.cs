@@ -18,7 +18,7 @@ public class Menu : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		if(Input.GetKey(KeyCode.Escape)){			
+		if(Input.GetKeyDown(KeyCode.Escape)){			
 			Application.Quit();
 			Debug.Log( "Wyjscie" );
 		}

@@ -36,9 +36,8 @@ public class PoliceManager : MonoBehaviour
 	public CarControlJS car;
 
 	/// <summary>
-	/// Money packs are shown only for the collect challenges, indices 4, 6 and 9. The check passes
-	/// if either map's counter matches, so a collect index saved for one map also shows packs on
-	/// the other.
+	/// Money packs are shown only for the collect challenges, indices 4, 6 and 9, of the current
+	/// map's counter.
 	/// </summary>
 	public virtual void Start()
 	{
@@ -46,7 +45,7 @@ public class PoliceManager : MonoBehaviour
 		manager = (Manager) GameObject.Find("Manager").GetComponent(typeof(Manager));
 		car = (CarControlJS) GameObject.FindWithTag("Player").GetComponent(typeof(CarControlJS));
 		complet = false;
-		if (manager.numberOfChallenge == 4 || manager.numberOfChallenge_Map2 == 4 || manager.numberOfChallenge == 6 || manager.numberOfChallenge_Map2 == 6 || manager.numberOfChallenge == 9 || manager.numberOfChallenge_Map2 == 9)
+		if (manager.currentMap == "sc1" ? manager.numberOfChallenge == 4 || manager.numberOfChallenge == 6 || manager.numberOfChallenge == 9 : manager.numberOfChallenge_Map2 == 4 || manager.numberOfChallenge_Map2 == 6 || manager.numberOfChallenge_Map2 == 9)
 			moneyPref.SetActive(true);
 		else
 			moneyPref.SetActive(false);
@@ -170,8 +169,9 @@ public class PoliceManager : MonoBehaviour
 			if (manager.currentMap == "sc1")
 			{
 				// The index must be 0 to 9; after challenge 10 is passed the counter becomes 10,
-				// which lies past the filled entries.
-				infoText.text = (string) RuntimeServices.Coerce(manager.textOfChallenge[manager.numberOfChallenge], typeof(string));
+				// which lies past the filled entries, so no text is read.
+				if (manager.numberOfChallenge < 10)
+					infoText.text = (string) RuntimeServices.Coerce(manager.textOfChallenge[manager.numberOfChallenge], typeof(string));
 				if (manager.numberOfChallenge == 0 && timer >= 15)
 				{
 					infoText.text = "Challenge complet. You can finish your chase.";
@@ -236,7 +236,8 @@ public class PoliceManager : MonoBehaviour
 			}
 			else if (manager.currentMap == "sc2")
 			{
-				infoText.text = (string) RuntimeServices.Coerce(manager.textOfChallenge_Map2[manager.numberOfChallenge_Map2], typeof(string));
+				if (manager.numberOfChallenge_Map2 < 10)
+					infoText.text = (string) RuntimeServices.Coerce(manager.textOfChallenge_Map2[manager.numberOfChallenge_Map2], typeof(string));
 				if (manager.numberOfChallenge_Map2 == 0 && timer >= 45)
 				{
 					infoText.text = "Challenge complet. You can finish your chase.";

@@ -139,10 +139,14 @@ public class GameTests
 		Play([.. carScreen, "click Challenge_Car.SelectCar1", "click Challenge_Car.Control", "click Challenge_Car.Control"]);
 		Assert.Equal(10, Saved("ControlLevelSamochod_1"));
 		Assert.Equal(80000, Saved("Score"));
-		Type("key escape");
+		Input.keys.Add("escape");
+		Type("wait 0.04");
+		Input.keys.Remove("escape");
 		Assert.False(Shown("Tuning"));
-		Type("key escape");
+		Assert.NotNull(Find<Challenge_Car>());
+		Type("wait 0.02", "key escape");
 		Assert.NotNull(Find<Menu>());
+		Assert.False(Application.ended);
 	}
 
 	[Fact]
@@ -229,6 +233,9 @@ public class GameTests
 		Assert.InRange(Saved("Score"), 710, 730);
 		Type("wait 1");
 		Assert.Equal(Find<PoliceManager>().score, Saved("Score"));
+		Play([.. chase, "wait 7.1", "hit Police", "wait 3.1", "hit Police", "wait 3.1", "hit Police", "wait 3.1"]);
+		Assert.True(Shown("EndMenu"));
+		Assert.DoesNotContain("Error", log.ToString());
 	}
 
 	[Fact]
@@ -247,6 +254,8 @@ public class GameTests
 		Assert.Equal(1, Saved("NumberOfChallenge"));
 		Assert.Equal("2/10. Destroy 15 things.", Text("InfoText"));
 		Assert.Equal("0 / 15", Text("CornerText"));
+		PlayerPrefs.SetInt("NumberOfChallenge", 10);
+		Assert.DoesNotContain("Error", Play([.. chase, "wait 0.1"]));
 	}
 
 	[Fact]

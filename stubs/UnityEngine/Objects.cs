@@ -59,8 +59,11 @@ namespace UnityEngine
 		public bool activeInHierarchy => self && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public bool active { get => activeInHierarchy; set => SetActive(value); }
 
+		// A destroyed object can't be used, as in Unity.
 		public void SetActive(bool value)
 		{
+			if (destroyed)
+				throw new MissingReferenceException(name + " was destroyed and is still used");
 			self = value;
 		}
 
@@ -117,6 +120,11 @@ namespace UnityEngine
 		{
 			SceneManager.StartRoutine(this, null, methodName, time, repeatRate);
 		}
+	}
+
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

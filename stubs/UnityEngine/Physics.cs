@@ -132,8 +132,14 @@ namespace UnityEngine.AI
 			return true;
 		}
 
+		// A disabled agent only reports an error, as in Unity.
 		public void Stop()
 		{
+			if (!enabled)
+			{
+				Debug.Log("Error: Stop called on a disabled NavMeshAgent of " + gameObject.name);
+				return;
+			}
 			stopped = true;
 			velocity = Vector3.zero;
 		}

@@ -78,10 +78,12 @@ namespace UnityEngine
 		public static bool GetKey(string name) => keys.Contains(name);
 		public static bool GetKey(KeyCode key) => GetKey(key.ToString().ToLowerInvariant());
 		public static bool GetKeyDown(string name) => GetKey(name) && !before.Contains(name);
+		public static bool GetKeyDown(KeyCode key) => GetKeyDown(key.ToString().ToLowerInvariant());
 		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var value) ? value : 0;
 		public static bool GetMouseButton(int button) => mouse[button];
 
-		internal static void EndFrame()
+		// The player loop calls it after each frame, the host after it lets go of a key.
+		public static void EndFrame()
 		{
 			before = new HashSet<string>(keys);
 		}

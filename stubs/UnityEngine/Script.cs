@@ -21,10 +21,10 @@ namespace UnityScript.Lang
 	{
 		readonly List<object> items = new List<object>();
 
-		// Writing past the end grows the array; reading past the end gives null.
+		// Writing past the end grows the array; reading past the end throws.
 		public object this[int index]
 		{
-			get => index < items.Count ? items[index] : null;
+			get => items[index];
 			set
 			{
 				while (items.Count <= index)
