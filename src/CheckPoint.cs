@@ -38,8 +38,4 @@ public class CheckPoint : MonoBehaviour
 				Debug.Log("Oszust");
 		}
 	}
-	public CheckPoint() {}
-	static CheckPoint()
-	{
-	}
 }

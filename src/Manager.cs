@@ -80,8 +80,4 @@ public class Manager : MonoBehaviour
 		textOfChallenge_Map2[8] = "9/10. Survive 90 s.";
 		textOfChallenge_Map2[9] = "10/10. Collect every pack of money (9).";
 	}
-	public Manager() {}
-	static Manager()
-	{
-	}
 }

@@ -46,8 +46,4 @@ public class Menu : MonoBehaviour
 	{
 		Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.chasegame");
 	}
-	public Menu() {}
-	static Menu()
-	{
-	}
 }

@@ -41,8 +41,4 @@ public class Meta : MonoBehaviour
 				Debug.Log("Oszust");
 		}
 	}
-	public Meta() {}
-	static Meta()
-	{
-	}
 }

@@ -353,8 +353,4 @@ public class PoliceManager : MonoBehaviour
 	{
 		menu.SetActive(false);
 	}
-	public PoliceManager() {}
-	static PoliceManager()
-	{
-	}
 }

@@ -91,8 +91,4 @@ public class RaceManager : MonoBehaviour
 		scoreTxt.text = RuntimeServices.op_Addition("Score: ", score);
 		finishMenu.SetActive(true);
 	}
-	public RaceManager() {}
-	static RaceManager()
-	{
-	}
 }

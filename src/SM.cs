@@ -76,8 +76,4 @@ public class SM : MonoBehaviour
 		if (hamulec)
 			hamulec = false;
 	}
-	public SM() {}
-	static SM()
-	{
-	}
 }

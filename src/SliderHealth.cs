@@ -84,12 +84,4 @@ public class SliderHealth : MonoBehaviour
 			timer = 0;
 		}
 	}
-	public SliderHealth()
-	{
-		FullColor = Color.green;
-		ZeroColor = Color.red;
-	}
-	static SliderHealth()
-	{
-	}
 }

@@ -35,12 +35,4 @@ public class SpawnEnemies : MonoBehaviour
 		Instantiate(enemy[index], spawnPoints[spawnPointIndex].position, spawnPoints[spawnPointIndex].rotation);
 		enemyInt++;
 	}
-	public SpawnEnemies()
-	{
-		spawnTime = 7;
-		enemyMax = 10;
-	}
-	static SpawnEnemies()
-	{
-	}
 }
