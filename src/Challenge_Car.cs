@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityScript.Lang;
@@ -70,9 +69,9 @@ public class Challenge_Car : MonoBehaviour
 	{
 		if( (UnityEngine.Object) manager.currentCarScript )
 		{
-			manager.currentCarScript.speedLevel = PlayerPrefs.GetInt(RuntimeServices.op_Addition("SpeedLevel", carName));
-			manager.currentCarScript.accelerationLevel = PlayerPrefs.GetInt(RuntimeServices.op_Addition("AccelerationLevel", carName));
-			manager.currentCarScript.controlLevel = PlayerPrefs.GetInt(RuntimeServices.op_Addition("ControlLevel", carName));
+			manager.currentCarScript.speedLevel = PlayerPrefs.GetInt("SpeedLevel" + carName);
+			manager.currentCarScript.accelerationLevel = PlayerPrefs.GetInt("AccelerationLevel" + carName);
+			manager.currentCarScript.controlLevel = PlayerPrefs.GetInt("ControlLevel" + carName);
 			speedLevel = manager.currentCarScript.speedLevel;
 			accelerationLevel = manager.currentCarScript.accelerationLevel;
 			controlLevel = manager.currentCarScript.controlLevel;
@@ -87,15 +86,15 @@ public class Challenge_Car : MonoBehaviour
 				Tuning.SetActive(false);
 		}
 
-		ScoreTxt.text = RuntimeServices.op_Addition(string.Empty, manager.score);
-		ScoreTxt2.text = RuntimeServices.op_Addition("SCORE: ", manager.score);
-		speedTxt.text = RuntimeServices.op_Addition(string.Empty, speedLevel);
-		accelerationTxt.text = RuntimeServices.op_Addition(string.Empty, accelerationLevel);
-		controlTxt.text = RuntimeServices.op_Addition(string.Empty, controlLevel);
+		ScoreTxt.text = manager.score.ToString();
+		ScoreTxt2.text = "SCORE: " + manager.score;
+		speedTxt.text = speedLevel.ToString();
+		accelerationTxt.text = accelerationLevel.ToString();
+		controlTxt.text = controlLevel.ToString();
 		// The next upgrade costs (1 + level) * 2000, so level 3 shows 8000.
-		speedPrize.text = RuntimeServices.op_Addition(" ", ( 1 + speedLevel ) * 2000);
-		accelerationPrize.text = RuntimeServices.op_Addition(" ", ( 1 + accelerationLevel ) * 2000);
-		controlPrize.text = RuntimeServices.op_Addition(" ", ( 1 + controlLevel ) * 2000);
+		speedPrize.text = " " + ( 1 + speedLevel ) * 2000;
+		accelerationPrize.text = " " + ( 1 + accelerationLevel ) * 2000;
+		controlPrize.text = " " + ( 1 + controlLevel ) * 2000;
 		speedSlider.value = speedLevel;
 		accelerationSlider.value = accelerationLevel;
 		ctrlSlider.value = controlLevel;
@@ -137,7 +136,7 @@ public class Challenge_Car : MonoBehaviour
 		if( locked[0].tag == "Locked" )
 		{
 			lockedPanel.SetActive(true);
-			lockedTxt.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("You have to unlocked this car.\nYou need some money:\n$ ", lockedPrize[0]), "\nThis car has health point: "), lockedLife[0]);
+			lockedTxt.text = "You have to unlocked this car.\nYou need some money:\n$ " + lockedPrize[0] + "\nThis car has health point: " + lockedLife[0];
 			prize = lockedPrize[0];
 			lockedBut = locked[0];
 			lockedPicture = lockedPictures[0];
@@ -166,7 +165,7 @@ public class Challenge_Car : MonoBehaviour
 		if( locked[1].tag == "Locked" )
 		{
 			lockedPanel.SetActive(true);
-			lockedTxt.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("You have to unlocked this car.\nYou need some money:\n$ ", lockedPrize[1]), "\nThis car has health point: "), lockedLife[1]);
+			lockedTxt.text = "You have to unlocked this car.\nYou need some money:\n$ " + lockedPrize[1] + "\nThis car has health point: " + lockedLife[1];
 			prize = lockedPrize[1];
 			lockedBut = locked[1];
 			lockedPicture = lockedPictures[1];
@@ -194,7 +193,7 @@ public class Challenge_Car : MonoBehaviour
 		if( locked[2].tag == "Locked" )
 		{
 			lockedPanel.SetActive(true);
-			lockedTxt.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("You have to unlocked this car.\nYou need some money:\n$ ", lockedPrize[2]), "\nThis car has health point: "), lockedLife[2]);
+			lockedTxt.text = "You have to unlocked this car.\nYou need some money:\n$ " + lockedPrize[2] + "\nThis car has health point: " + lockedLife[2];
 			prize = lockedPrize[2];
 			lockedBut = locked[2];
 			lockedPicture = lockedPictures[2];
@@ -222,7 +221,7 @@ public class Challenge_Car : MonoBehaviour
 		if( locked[3].tag == "Locked" )
 		{
 			lockedPanel.SetActive(true);
-			lockedTxt.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("You have to unlocked this car.\nYou need some money:\n$ ", lockedPrize[3]), "\nThis car has health point: "), lockedLife[3]);
+			lockedTxt.text = "You have to unlocked this car.\nYou need some money:\n$ " + lockedPrize[3] + "\nThis car has health point: " + lockedLife[3];
 			prize = lockedPrize[3];
 			lockedBut = locked[3];
 			lockedPicture = lockedPictures[3];
@@ -250,7 +249,7 @@ public class Challenge_Car : MonoBehaviour
 		if( locked[4].tag == "Locked" )
 		{
 			lockedPanel.SetActive(true);
-			lockedTxt.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("You have to unlocked this car.\nYou need some money:\n$ ", lockedPrize[4]), "\nThis car has health point: "), lockedLife[4]);
+			lockedTxt.text = "You have to unlocked this car.\nYou need some money:\n$ " + lockedPrize[4] + "\nThis car has health point: " + lockedLife[4];
 			prize = lockedPrize[4];
 			lockedBut = locked[4];
 			lockedPicture = lockedPictures[4];
@@ -289,7 +288,7 @@ public class Challenge_Car : MonoBehaviour
 			lockedPanel.SetActive(false);
 			// lockedIndex + 2 forms the flag key: index 0 writes "car2", matching cheeckCar2 and
 			// locked[0].
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("car", lockedIndex + 2), 1);
+			PlayerPrefs.SetInt("car" + (lockedIndex + 2), 1);
 		}
 		
 	}
@@ -309,7 +308,7 @@ public class Challenge_Car : MonoBehaviour
 	/// </summary>
 	public virtual void Play()
 	{
-		Application.LoadLevel(RuntimeServices.op_Addition(manager.currentMap, manager.typeGame));
+		Application.LoadLevel(manager.currentMap + manager.typeGame);
 	}
 	
 	/// <summary>
@@ -324,7 +323,7 @@ public class Challenge_Car : MonoBehaviour
 			// Score and level are saved at once so the per-frame reload in Update keeps the new
 			// level.
 			PlayerPrefs.SetInt("Score", manager.score);
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("SpeedLevel", carName), manager.currentCarScript.speedLevel);
+			PlayerPrefs.SetInt("SpeedLevel" + carName, manager.currentCarScript.speedLevel);
 		}
 		
 	}
@@ -336,7 +335,7 @@ public class Challenge_Car : MonoBehaviour
 			manager.score = manager.score - 2000 * ( 1 + accelerationLevel );
 			manager.currentCarScript.accelerationLevel = manager.currentCarScript.accelerationLevel + 1;
 			PlayerPrefs.SetInt("Score", manager.score);
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("AccelerationLevel", carName), manager.currentCarScript.accelerationLevel);
+			PlayerPrefs.SetInt("AccelerationLevel" + carName, manager.currentCarScript.accelerationLevel);
 		}
 		
 	}
@@ -348,7 +347,7 @@ public class Challenge_Car : MonoBehaviour
 			manager.score = manager.score - 2000 * ( 1 + controlLevel );
 			manager.currentCarScript.controlLevel = manager.currentCarScript.controlLevel + 1;
 			PlayerPrefs.SetInt("Score", manager.score);
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("ControlLevel", carName), manager.currentCarScript.controlLevel);
+			PlayerPrefs.SetInt("ControlLevel" + carName, manager.currentCarScript.controlLevel);
 		}
 		
 	}

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityScript.Lang;
@@ -24,8 +23,8 @@ public class Challenge_Map : MonoBehaviour
 		if( Input.GetKey("escape") )
 			Application.LoadLevel("Menu");
 		
-		nrChallengeText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, manager.numberOfChallenge), " / 10");
-		nrChallengeText_Map2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, manager.numberOfChallenge_Map2), " / 10");
+		nrChallengeText.text = manager.numberOfChallenge + " / 10";
+		nrChallengeText_Map2.text = manager.numberOfChallenge_Map2 + " / 10";
 	}
 	
 	/// <summary>

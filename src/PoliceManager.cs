@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -63,8 +61,8 @@ public class PoliceManager : MonoBehaviour
 			timer += Time.deltaTime;
 		UpdateTextInRightCorner();
 		NextOrRestart();
-		timerTxt.text = RuntimeServices.op_Addition(string.Empty, timer);
-		scoreTxt.text = RuntimeServices.op_Addition("Score ", score);
+		timerTxt.text = timer.ToString();
+		scoreTxt.text = "Score " + score;
 		InfoTextUpdate();
 		ChDT = car.thingsDestroyed;
 		challengeCollect = car.challengeCollect;
@@ -171,7 +169,7 @@ public class PoliceManager : MonoBehaviour
 				// The index must be 0 to 9; after challenge 10 is passed the counter becomes 10,
 				// which lies past the filled entries, so no text is read.
 				if (manager.numberOfChallenge < 10)
-					infoText.text = (string) RuntimeServices.Coerce(manager.textOfChallenge[manager.numberOfChallenge], typeof(string));
+					infoText.text = (string) manager.textOfChallenge[manager.numberOfChallenge];
 				if (manager.numberOfChallenge == 0 && timer >= 15)
 				{
 					infoText.text = "Challenge complet. You can finish your chase.";
@@ -237,7 +235,7 @@ public class PoliceManager : MonoBehaviour
 			else if (manager.currentMap == "sc2")
 			{
 				if (manager.numberOfChallenge_Map2 < 10)
-					infoText.text = (string) RuntimeServices.Coerce(manager.textOfChallenge_Map2[manager.numberOfChallenge_Map2], typeof(string));
+					infoText.text = (string) manager.textOfChallenge_Map2[manager.numberOfChallenge_Map2];
 				if (manager.numberOfChallenge_Map2 == 0 && timer >= 45)
 				{
 					infoText.text = "Challenge complet. You can finish your chase.";
@@ -311,24 +309,24 @@ public class PoliceManager : MonoBehaviour
 		if (manager.currentMap == "sc1")
 		{
 			if (manager.numberOfChallenge == 0 || manager.numberOfChallenge == 2 || manager.numberOfChallenge == 5 || manager.numberOfChallenge == 8)
-				timerTxt_update.text = RuntimeServices.op_Addition("Time:", timer);
+				timerTxt_update.text = "Time:" + timer;
 			if (manager.numberOfChallenge == 1)
-				timerTxt_update.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, ChDT), " / 15");
+				timerTxt_update.text = ChDT + " / 15";
 			if (manager.numberOfChallenge == 3 || manager.numberOfChallenge == 7)
-				timerTxt_update.text = RuntimeServices.op_Addition("Costs: ", challengeCosts);
+				timerTxt_update.text = "Costs: " + challengeCosts;
 			if (manager.numberOfChallenge == 4 || manager.numberOfChallenge == 6 || manager.numberOfChallenge == 9)
-				timerTxt_update.text = RuntimeServices.op_Addition("Pack: ", challengeCollect);
+				timerTxt_update.text = "Pack: " + challengeCollect;
 		}
 		if (manager.currentMap == "sc2")
 		{
 			if (manager.numberOfChallenge_Map2 == 0 || manager.numberOfChallenge_Map2 == 2 || manager.numberOfChallenge_Map2 == 5 || manager.numberOfChallenge_Map2 == 8)
-				timerTxt_update.text = RuntimeServices.op_Addition("Time:", timer);
+				timerTxt_update.text = "Time:" + timer;
 			if (manager.numberOfChallenge_Map2 == 1)
-				timerTxt_update.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, ChDT), " / 25");
+				timerTxt_update.text = ChDT + " / 25";
 			if (manager.numberOfChallenge_Map2 == 3 || manager.numberOfChallenge_Map2 == 7)
-				timerTxt_update.text = RuntimeServices.op_Addition("Costs: ", challengeCosts);
+				timerTxt_update.text = "Costs: " + challengeCosts;
 			if (manager.numberOfChallenge_Map2 == 4 || manager.numberOfChallenge_Map2 == 6 || manager.numberOfChallenge_Map2 == 9)
-				timerTxt_update.text = RuntimeServices.op_Addition("Pack: ", challengeCollect);
+				timerTxt_update.text = "Pack: " + challengeCollect;
 		}
 	}
 

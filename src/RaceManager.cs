@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -44,9 +42,9 @@ public class RaceManager : MonoBehaviour
 
 	public virtual void Update()
 	{
-		lapTxt.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Lap ", intLap), " / "), maxLap);
-		BestTxt.text = RuntimeServices.op_Addition("Best: ", manager.bestTime_1);
-		timerTxt_update.text = RuntimeServices.op_Addition(string.Empty, timer);
+		lapTxt.text = "Lap " + intLap + " / " + maxLap;
+		BestTxt.text = "Best: " + manager.bestTime_1;
+		timerTxt_update.text = timer.ToString();
 		// Finish restarts every frame after the last lap; dodaj keeps the score from being added
 		// more than once.
 		if (intLap >= maxLap)
@@ -87,8 +85,8 @@ public class RaceManager : MonoBehaviour
 			manager.score = manager.score + score;
 		dodaj = false;
 		PlayerPrefs.SetInt("Score", manager.score);
-		timerTxt.text = RuntimeServices.op_Addition("Time: ", timer);
-		scoreTxt.text = RuntimeServices.op_Addition("Score: ", score);
+		timerTxt.text = "Time: " + timer;
+		scoreTxt.text = "Score: " + score;
 		finishMenu.SetActive(true);
 	}
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -46,7 +44,7 @@ public class SliderHealth : MonoBehaviour
 		// Negative health is not written to the label, so the label keeps its last value of 0 or
 		// more.
 		if (hp.health >= 0)
-			lifeInt.text = RuntimeServices.op_Addition(string.Empty, hp.health);
+			lifeInt.text = hp.health.ToString();
 		// The cast keeps the fraction from being rounded down to 0 or 1; 50 of 100 gives the
 		// colour halfway between red and green.
 		FillImage.color = Color.Lerp(ZeroColor, FullColor, (float) hp.health / hp.startHealth);

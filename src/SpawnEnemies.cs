@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.SceneManagement;
  
