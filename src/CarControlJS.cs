@@ -49,10 +49,10 @@ public class CarControlJS : MonoBehaviour
 	public virtual void Start()
 	{
 		finished = false;
-		if( (UnityEngine.Object) policeManager )
+		if( policeManager )
 			policeManager = (PoliceManager) GameObject.Find("PoliceManager").GetComponent(typeof(PoliceManager));
 		
-		if( (UnityEngine.Object) raceManager )
+		if( raceManager )
 			raceManager = (RaceManager) GameObject.Find("RaceManager").GetComponent(typeof(RaceManager));
 		
 		carHealth = (Health) gameObject.GetComponent(typeof(Health));
@@ -89,9 +89,7 @@ public class CarControlJS : MonoBehaviour
 	{
 		for (int  i = 0; i < 4; i++)
 		{
-			var quat = new Quaternion(){};
-			var vec = new Vector3(){};
-			wheels[i].GetWorldPose(out vec, out quat);
+			wheels[i].GetWorldPose(out var vec, out var quat);
 			tires[i].transform.position = vec;
 			tires[i].transform.rotation = quat;
 		}
@@ -101,10 +99,7 @@ public class CarControlJS : MonoBehaviour
 	{
 		// 2.2369363 converts m/s to mph, so 10 m/s reads as about 22.4 mph.
 		currentSpeed = GetComponent<Rigidbody>().velocity.magnitude * 2.2369363f;
-		var mph = GetComponent<Rigidbody>().velocity.magnitude;
-		var localVel = new Vector3(){};
-		localVel = transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);
-		mph *= 2.2369363f;
+		var localVel = transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);
 		
 		// While over maxSpeed, or reversing faster than maxReverseTorque in mph, velocity loses 1%
 		// per physics step instead of being clamped.

@@ -65,7 +65,7 @@ public class CarPolice : MonoBehaviour
 						return;
 					}
 					
-				gameObject.transform.LookAt((Vector3) target.transform.position);
+				gameObject.transform.LookAt(target.transform.position);
 				agent.Stop();
 			}
 	}
@@ -82,8 +82,8 @@ public class CarPolice : MonoBehaviour
 				explosion.SetActive(true);
 			explode = true;
 			agent.enabled = false;
-			yield return new WaitForSeconds((float)3);
-			UnityEngine.Object.Destroy((UnityEngine.Object)explosion);
+			yield return new WaitForSeconds(3);
+			UnityEngine.Object.Destroy(explosion);
 		}
 		else if( collision.gameObject.tag == "Player" )
 		{
@@ -99,8 +99,8 @@ public class CarPolice : MonoBehaviour
 			else
 				policeManager.finish = false;
 			
-			yield return new WaitForSeconds((float)3);
-			UnityEngine.Object.Destroy((UnityEngine.Object)explosion);
+			yield return new WaitForSeconds(3);
+			UnityEngine.Object.Destroy(explosion);
 		}
 		
 	}

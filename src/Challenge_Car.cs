@@ -67,7 +67,7 @@ public class Challenge_Car : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		if( (UnityEngine.Object) manager.currentCarScript )
+		if( manager.currentCarScript )
 		{
 			manager.currentCarScript.speedLevel = PlayerPrefs.GetInt("SpeedLevel" + carName);
 			manager.currentCarScript.accelerationLevel = PlayerPrefs.GetInt("AccelerationLevel" + carName);
@@ -126,7 +126,7 @@ public class Challenge_Car : MonoBehaviour
 		
 		// carName follows manager.currentCar, which stays the previous car when the purchase panel
 		// was already open.
-		carName = ( (UnityEngine.Object) manager.currentCar ).name;
+		carName = manager.currentCar.name;
 	}
 	
 	public virtual void SelectCar2()
@@ -157,7 +157,7 @@ public class Challenge_Car : MonoBehaviour
 		}
 		
 		// When this car is locked, carName keeps naming the previously selected car.
-		carName = ( (UnityEngine.Object) manager.currentCar ).name;
+		carName = manager.currentCar.name;
 	}
 	
 	public virtual void SelectCar3()
@@ -185,7 +185,7 @@ public class Challenge_Car : MonoBehaviour
 			}
 		}
 		
-		carName = ( (UnityEngine.Object) manager.currentCar ).name;
+		carName = manager.currentCar.name;
 	}
 	
 	public virtual void SelectCar4()
@@ -213,7 +213,7 @@ public class Challenge_Car : MonoBehaviour
 			}
 		}
 		
-		carName = ( (UnityEngine.Object) manager.currentCar ).name;
+		carName = manager.currentCar.name;
 	}
 	
 	public virtual void SelectCar5()
@@ -241,7 +241,7 @@ public class Challenge_Car : MonoBehaviour
 			}
 		}
 		
-		carName = ( (UnityEngine.Object) manager.currentCar ).name;
+		carName = manager.currentCar.name;
 	}
 	
 	public virtual void SelectCar6()
@@ -269,7 +269,7 @@ public class Challenge_Car : MonoBehaviour
 			}
 		}
 		
-		carName = ( (UnityEngine.Object) manager.currentCar ).name;
+		carName = manager.currentCar.name;
 	}
 	
 	/// <summary>

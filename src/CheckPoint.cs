@@ -27,7 +27,7 @@ public class CheckPoint : MonoBehaviour
 	{
 		if (col.gameObject.tag == "Player")
 		{
-			if ((manager.currentCheckPoint) == gameObject)
+			if (manager.currentCheckPoint == gameObject)
 			{
 				Debug.Log("CheckPoint");
 				manager.ChangeCheckPoint();

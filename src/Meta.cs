@@ -27,7 +27,7 @@ public class Meta : MonoBehaviour
 	{
 		if (col.gameObject.tag == "Player")
 		{
-			if ((manager.currentCheckPoint) == gameObject)
+			if (manager.currentCheckPoint == gameObject)
 			{
 				// The lap count is capped at maxLap, so crossing again after the race ends does
 				// not go past it.

@@ -31,16 +31,14 @@ public class SkidMarks : MonoBehaviour
 
 	public virtual void Update()
 	{
-		RaycastHit hit = default(RaycastHit);
 		// The mark follows the tyre contact point. With no ground within suspension travel plus
 		// radius, it sits at full suspension extension.
 		Vector3 pos = CorrespondingCollider.transform.TransformPoint(CorrespondingCollider.center);
-		if (Physics.Raycast(pos, -CorrespondingCollider.transform.up, out hit, CorrespondingCollider.suspensionDistance + CorrespondingCollider.radius))
+		if (Physics.Raycast(pos, -CorrespondingCollider.transform.up, out RaycastHit hit, CorrespondingCollider.suspensionDistance + CorrespondingCollider.radius))
 			transform.position = hit.point + (CorrespondingCollider.transform.up * CorrespondingCollider.radius);
 		else
 			transform.position = pos - (CorrespondingCollider.transform.up * CorrespondingCollider.suspensionDistance);
-		WheelHit CorrespondingGroundHit = default(WheelHit);
-		CorrespondingCollider.GetGroundHit(out CorrespondingGroundHit);
+		CorrespondingCollider.GetGroundHit(out WheelHit CorrespondingGroundHit);
 		// Marks show on sideways slip above 0.1 or at speed 10 or below. They turn off only when
 		// the slip is under 0.1 and the speed is above 10; slip of exactly 0.1 keeps the current
 		// state.

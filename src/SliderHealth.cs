@@ -54,7 +54,7 @@ public class SliderHealth : MonoBehaviour
 	public virtual void CheckIfSpecialCar()
 	{
 		// Only the car named Samochod_6 regenerates, and only while below full health.
-		if ((manager.currentCar).name == "Samochod_6" && hp.health < hp.startHealth)
+		if (manager.currentCar.name == "Samochod_6" && hp.health < hp.startHealth)
 		{
 			newLife_Slider.enabled = true;
 			FillImage_NewLifeSlider.color = FullColor;
