@@ -72,7 +72,7 @@ public class CarControlJS : MonoBehaviour
 	{
 		Drive();
 		MobileDrive();
-		AllignWheels();
+		AlignWheels();
 		CalculateAndCapSpeed();
 	}
 	
@@ -85,7 +85,7 @@ public class CarControlJS : MonoBehaviour
 	/// Copies each WheelCollider pose onto its mesh. wheels[i] pairs with tires[i], and both arrays
 	/// need at least four entries.
 	/// </summary>
-	public virtual void AllignWheels()
+	public virtual void AlignWheels()
 	{
 		for (int  i = 0; i < 4; i++)
 		{

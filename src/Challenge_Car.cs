@@ -99,11 +99,11 @@ public class Challenge_Car : MonoBehaviour
 		accelerationSlider.value = accelerationLevel;
 		ctrlSlider.value = controlLevel;
 		// Reapplied every frame so unlocked cars keep their picture and tag.
-		cheeckCar2();
-		cheeckCar3();
-		cheeckCar4();
-		cheeckCar5();
-		cheeckCar6();
+		checkCar2();
+		checkCar3();
+		checkCar4();
+		checkCar5();
+		checkCar6();
 		// index 1 gives offset 0, index 2 gives 3, and index 6 gives 15.
 		itemOffset = 3 * index - 3;
 	}
@@ -286,7 +286,7 @@ public class Challenge_Car : MonoBehaviour
 			lockedBut.tag = "Untagged";
 			((Image) lockedBut.GetComponent(typeof(Image))).sprite = lockedPicture;
 			lockedPanel.SetActive(false);
-			// lockedIndex + 2 forms the flag key: index 0 writes "car2", matching cheeckCar2 and
+			// lockedIndex + 2 forms the flag key: index 0 writes "car2", matching checkCar2 and
 			// locked[0].
 			PlayerPrefs.SetInt("car" + (lockedIndex + 2), 1);
 		}
@@ -356,7 +356,7 @@ public class Challenge_Car : MonoBehaviour
 	/// A flag value of 1 marks car 2 as bought; any other value, including a missing key, leaves it
 	/// locked.
 	/// </summary>
-	public virtual void cheeckCar2()
+	public virtual void checkCar2()
 	{
 		if( car2 == 1 )
 		{
@@ -366,7 +366,7 @@ public class Challenge_Car : MonoBehaviour
 		
 	}
 	
-	public virtual void cheeckCar3()
+	public virtual void checkCar3()
 	{
 		if( car3 == 1 )
 		{
@@ -376,7 +376,7 @@ public class Challenge_Car : MonoBehaviour
 		
 	}
 	
-	public virtual void cheeckCar4()
+	public virtual void checkCar4()
 	{
 		if( car4 == 1 )
 		{
@@ -386,7 +386,7 @@ public class Challenge_Car : MonoBehaviour
 		
 	}
 	
-	public virtual void cheeckCar5()
+	public virtual void checkCar5()
 	{
 		if( car5 == 1 )
 		{
@@ -396,7 +396,7 @@ public class Challenge_Car : MonoBehaviour
 		
 	}
 	
-	public virtual void cheeckCar6()
+	public virtual void checkCar6()
 	{
 		if( car6 == 1 )
 		{

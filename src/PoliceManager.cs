@@ -26,7 +26,7 @@ public class PoliceManager : MonoBehaviour
 	public Text timerTxt_update;
 	public Text scoreTxt;
 	public Text infoText;
-	public int ChDT;
+	public int thingsDestroyed;
 	public int challengeCosts;
 	public int challengeCollect;
 	public GameObject moneyPref;
@@ -64,11 +64,11 @@ public class PoliceManager : MonoBehaviour
 		timerTxt.text = timer.ToString();
 		scoreTxt.text = "Score " + score;
 		InfoTextUpdate();
-		ChDT = car.thingsDestroyed;
+		thingsDestroyed = car.thingsDestroyed;
 		challengeCollect = car.challengeCollect;
 		// Each destroyed thing counts as 350; 15 things give 5250, enough for the 5000 target on
 		// sc1.
-		challengeCosts = ChDT * 350;
+		challengeCosts = thingsDestroyed * 350;
 	}
 
 	/// <summary>
@@ -176,7 +176,7 @@ public class PoliceManager : MonoBehaviour
 					complet = true;
 					nextChallenge = true;
 				}
-				if (manager.numberOfChallenge == 1 && ChDT >= 15)
+				if (manager.numberOfChallenge == 1 && thingsDestroyed >= 15)
 				{
 					infoText.text = "Challenge complet. You can finish your chase.";
 					complet = true;
@@ -188,7 +188,7 @@ public class PoliceManager : MonoBehaviour
 					complet = true;
 					nextChallenge = true;
 				}
-				// challengeCosts is ChDT * 350, so 5000 needs at least 15 destroyed things.
+				// challengeCosts is thingsDestroyed * 350, so 5000 needs at least 15 destroyed things.
 				if (manager.numberOfChallenge == 3 && challengeCosts >= 5000)
 				{
 					infoText.text = "Challenge complet. You can finish your chase.";
@@ -242,7 +242,7 @@ public class PoliceManager : MonoBehaviour
 					complet = true;
 					nextChallenge = true;
 				}
-				if (manager.numberOfChallenge_Map2 == 1 && ChDT >= 25)
+				if (manager.numberOfChallenge_Map2 == 1 && thingsDestroyed >= 25)
 				{
 					infoText.text = "Challenge complet. You can finish your chase.";
 					complet = true;
@@ -311,7 +311,7 @@ public class PoliceManager : MonoBehaviour
 			if (manager.numberOfChallenge == 0 || manager.numberOfChallenge == 2 || manager.numberOfChallenge == 5 || manager.numberOfChallenge == 8)
 				timerTxt_update.text = "Time:" + timer;
 			if (manager.numberOfChallenge == 1)
-				timerTxt_update.text = ChDT + " / 15";
+				timerTxt_update.text = thingsDestroyed + " / 15";
 			if (manager.numberOfChallenge == 3 || manager.numberOfChallenge == 7)
 				timerTxt_update.text = "Costs: " + challengeCosts;
 			if (manager.numberOfChallenge == 4 || manager.numberOfChallenge == 6 || manager.numberOfChallenge == 9)
@@ -322,7 +322,7 @@ public class PoliceManager : MonoBehaviour
 			if (manager.numberOfChallenge_Map2 == 0 || manager.numberOfChallenge_Map2 == 2 || manager.numberOfChallenge_Map2 == 5 || manager.numberOfChallenge_Map2 == 8)
 				timerTxt_update.text = "Time:" + timer;
 			if (manager.numberOfChallenge_Map2 == 1)
-				timerTxt_update.text = ChDT + " / 25";
+				timerTxt_update.text = thingsDestroyed + " / 25";
 			if (manager.numberOfChallenge_Map2 == 3 || manager.numberOfChallenge_Map2 == 7)
 				timerTxt_update.text = "Costs: " + challengeCosts;
 			if (manager.numberOfChallenge_Map2 == 4 || manager.numberOfChallenge_Map2 == 6 || manager.numberOfChallenge_Map2 == 9)
